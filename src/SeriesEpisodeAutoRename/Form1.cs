@@ -1446,8 +1446,8 @@ namespace SeriesEpisodeAutoRename
 		}
 
 		/// <summary>
-		/// Returns the folder of the executable with its trailing backslash. All three CSV files
-		/// live there.
+		/// Returns the folder of the executable with its trailing directory separator. All three
+		/// CSV files live there.
 		/// </summary>
 		private string getAppExePath()
 		{
@@ -1455,7 +1455,7 @@ namespace SeriesEpisodeAutoRename
 			{
 				string sPath = Application.ExecutablePath;
 
-				int iLastBackslashPos = sPath.LastIndexOf("\\");
+				int iLastBackslashPos = sPath.LastIndexOf(Path.DirectorySeparatorChar);
 
 				if (iLastBackslashPos >= 0)
 				{
@@ -2281,7 +2281,7 @@ namespace SeriesEpisodeAutoRename
 			this.button3.TabIndex = 12;
 			this.button3.Text = "Liste löschen";
 			this.button3.UseVisualStyleBackColor = true;
-			this.button3.Click += new System.EventHandler(this.button3_Click_1);
+			this.button3.Click += new System.EventHandler(this.button3_Click);
 			// 
 			// textBoxOutput
 			// 
@@ -2319,7 +2319,7 @@ namespace SeriesEpisodeAutoRename
 			this.button2.TabIndex = 9;
 			this.button2.Text = "Datei(en) umbennen";
 			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new System.EventHandler(this.button2_Click_1);
+			this.button2.Click += new System.EventHandler(this.button2_Click);
 			// 
 			// button1
 			// 
@@ -2329,7 +2329,7 @@ namespace SeriesEpisodeAutoRename
 			this.button1.TabIndex = 8;
 			this.button1.Text = "Dateiauswahl";
 			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click_1);
+			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
 			// tabPage2
 			// 
