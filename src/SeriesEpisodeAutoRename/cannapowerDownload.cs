@@ -179,6 +179,7 @@ namespace SeriesEpisodeAutoRename
                     }
                 }
 
+                bHadError = m_bErrorDownloading;
                 myLog.Log(myLog.LogLevelAll, Environment.NewLine + "m_bErrorDownloading " + bHadError.ToString());
                 if (bHadError == true)
                 {
