@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SeriesEpisodeAutoRename.Tests
+{
+    /// <summary>
+    /// Drives the program's forms from a test: finds controls by name, pumps the message loop and
+    /// answers the message boxes the code opens.
+    /// </summary>
+    internal static class Ui
+    {
+        public static string ExeDir
+        {
+            get { return Path.GetDirectoryName(Application.ExecutablePath); }
+        }
+
+        /// <summary>Deletes the three key lists, so the next Form1 writes the code's defaults.</summary>
+        public static void ResetKeyFiles()
+        {
+            foreach (string name in new[] { "SearchKeys.csv", "SearchKeysWeb.csv", "SearchKeysSeriesName.csv" })
+            {
+                File.Delete(Path.Combine(ExeDir, name));
+            }
+        }
+
+        public static Form1 StartForm1()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public static ToolStripMenuItem MenuItem(Form1 form, string name)
+        {
+            return (ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        public static string Output(Form1 form)
+        {
+            return Find<TextBox>(form, "textBoxOutput").Text;
+        }
+
+        public static void PumpUntil(Func<bool> done, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Answers every message box (and modal dialog of the given type) opened while action
+        /// runs, with the button whose text comes first in answers; returns the boxes' texts.
+        /// </summary>
+        public static string Answering(Action action, params string[] answers)
+        {
+            string seen = "";
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (open.Modal && open.Visible)
+                    {
+                        Button button = open.Controls.OfType<Button>().FirstOrDefault(b => answers.Contains(b.Text));
+                        if (button != null)
+                        {
+                            seen += string.Join(" ", open.Controls.OfType<Label>().Select(l => l.Text)) + open.Text + "\n";
+                            button.PerformClick();
+                        }
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        public static string NewTempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sear-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static string Touch(string dir, string name)
+        {
+            string path = Path.Combine(dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, name);
+            return path;
+        }
+    }
+}
