@@ -81,7 +81,9 @@ namespace SeriesEpisodeAutoRename.Tests
                         Button button = open.Controls.OfType<Button>().FirstOrDefault(b => answers.Contains(b.Text));
                         if (button != null)
                         {
-                            seen += string.Join(" ", open.Controls.OfType<Label>().Select(l => l.Text)) + open.Text + "\n";
+                            // Mono's message box draws its text, kept in a private field
+                            FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            seen += (text == null ? open.Text : (string)text.GetValue(open)) + "\n";
                             button.PerformClick();
                         }
                     }
@@ -105,6 +107,12 @@ namespace SeriesEpisodeAutoRename.Tests
             string dir = Path.Combine(Path.GetTempPath(), "sear-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>The files under folder, as relative paths in ordinal order.</summary>
+        public static string[] Names(string folder)
+        {
+            return Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => f.Substring(folder.Length + 1)).OrderBy(n => n, StringComparer.Ordinal).ToArray();
         }
 
         public static string Touch(string dir, string name)
