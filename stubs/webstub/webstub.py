@@ -7,7 +7,7 @@
   path's digits, dd.mm.yyyy), listing the entries of charts.csv with links to their host pages;
 - the file hosts' pages, under /yourfiles.to/<id> and /shareplace.com/<id>, carrying the file's
   address the way the program reads it, or the hosts' not-found text for an unknown id or a row
-  with no file name;
+  with no file name; a row naming another host links a page that answers 404;
 - the file itself, under /files/<id>?...&name=<file name>, made from its name, with its length.
 
 Usage: webstub.py [port] [data folder]   (defaults: 80 and the folder of this script)

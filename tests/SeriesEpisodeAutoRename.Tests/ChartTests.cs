@@ -61,8 +61,9 @@ namespace SeriesEpisodeAutoRename.Tests
         {
             Settings.Default.CannaPowerDir = dir;
             DateTime date = new DateTime(2026, 12, 14);
-            string boxes = Ui.Answering(() => form.CannapowerDownload(date.ToShortDateString() + "#" + ChartUrl.Replace("$DD.$MM.$YYYY", "14.12.2026")), "Yes", "Ja");
+            string boxes = Ui.Answering(() => form.CannapowerDownload(date.ToShortDateString() + "#" + ChartUrl.Replace("$DD.$MM.$YYYY", "14.12.2026")), "Yes", "OK");
 
+            Assert.Contains("Fehler beim Download der Dateien! Fortsetzen mit umbennen der Dateien?", boxes);
             Assert.Contains("Fortsetzen mit umbennen der Dateien?", boxes);
             string chartDir = Path.Combine(dir, "German TOP100 Single Charts 2026-12-14 - Neueinsteiger");
             Assert.Equal(new[] {

@@ -57,16 +57,20 @@ namespace SeriesEpisodeAutoRename.Tests
         }
 
         [Fact]
-        public void RightNamesStayUnknownShowsGetNoTitleAndALeadingTheIsDroppedForTheLookup()
+        public void RightOrTakenNamesStayUnknownShowsGetNoTitleAndALeadingTheIsDroppedForTheLookup()
         {
-            RenameWithButton("Show Name - S01E02 - The Second One.mkv", "Unknown.Show.S01E01.720p.mkv", "The.Office.S02E01.mkv");
+            Ui.Touch(dir, "Show Name - S01E01 - Pilot.mkv");
+            RenameWithButton("Show Name - S01E02 - The Second One.mkv", "Show.Name.S01E01.mkv", "Unknown.Show.S01E01.720p.mkv", "The.Office.S02E01.mkv");
 
             Assert.Equal(new[] {
+                "Show Name - S01E01 - Pilot.mkv",
                 "Show Name - S01E02 - The Second One.mkv",
+                "Show.Name.S01E01.mkv",
                 "The Office - S02E01 - The Dundies.mkv",
                 "Unknown Show - S01E01 - [720p].mkv" }, Ui.Names(dir));
             string output = Ui.Output(form);
             Assert.Contains("Dateiname ist bereits korrekt", output);
+            Assert.Contains("FEHLER:" + Environment.NewLine + "Datei <Show.Name.S01E01.mkv>", output);
             Assert.Contains("Alternativsuche ohne <The>", output);
         }
 

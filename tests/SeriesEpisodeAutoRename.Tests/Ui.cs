@@ -64,8 +64,8 @@ namespace SeriesEpisodeAutoRename.Tests
         }
 
         /// <summary>
-        /// Answers every message box (and modal dialog of the given type) opened while action
-        /// runs, with the button whose text comes first in answers; returns the boxes' texts.
+        /// Answers every modal form (message box or dialog) opened while action runs by clicking
+        /// its button whose text is among answers; returns the texts of the forms answered.
         /// </summary>
         public static string Answering(Action action, params string[] answers)
         {
