@@ -8,7 +8,6 @@ namespace SeriesEpisodeAutoRename
 	/// </summary>
 	public class FormDialogInput : System.Windows.Forms.Form
 	{
-		private System.ComponentModel.IContainer components = null;
 		private Label labelDate;
 		private DateTimePicker dateTimePickerDate;
 		private Button buttonOK;
@@ -29,15 +28,6 @@ namespace SeriesEpisodeAutoRename
 		public FormDialogInput()
 		{
 			InitializeComponent();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()

@@ -13,7 +13,6 @@ namespace SeriesEpisodeAutoRename
 		private MyLogging m_myLog;
 		private Properties.Settings m_Settings = Properties.Settings.Default;
 
-		private System.ComponentModel.IContainer components = null;
 		private Label labelLogLevel;
 		private ComboBox comboBoxLogLevel;
 		private Label labelCannaPowerDir;
@@ -98,15 +97,6 @@ namespace SeriesEpisodeAutoRename
 		private void FormOptions_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			InstanceRef.Show();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()

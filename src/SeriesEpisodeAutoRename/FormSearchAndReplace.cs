@@ -13,7 +13,6 @@ namespace SeriesEpisodeAutoRename
 	{
 		private Form1 m_InstanceRef;
 
-		private System.ComponentModel.IContainer components = null;
 		private DataGridView dataGridViewKeys;
 		private DataGridViewTextBoxColumn columnSearchFor;
 		private DataGridViewTextBoxColumn columnReplaceWith;
@@ -94,15 +93,6 @@ namespace SeriesEpisodeAutoRename
 		private void FormSearchAndReplace_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			InstanceRef.Show();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
