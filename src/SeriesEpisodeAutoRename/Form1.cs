@@ -179,8 +179,7 @@ namespace SeriesEpisodeAutoRename
 				if (this.InvokeRequired)
 				{
 					GetControlTextCallback d = new GetControlTextCallback(getControlText);
-					this.Invoke(d, new object[] { ctrl });
-					return "";
+					return (string)this.Invoke(d, new object[] { ctrl });
 				}
 				else
 				{
@@ -226,8 +225,7 @@ namespace SeriesEpisodeAutoRename
 				if (this.InvokeRequired)
 				{
 					GetControlVisibleStateCallback d = new GetControlVisibleStateCallback(getControlVisibleState);
-					this.Invoke(d, new object[] { ctrl });
-					return false;
+					return (bool)this.Invoke(d, new object[] { ctrl });
 				}
 				else
 				{
@@ -272,8 +270,7 @@ namespace SeriesEpisodeAutoRename
 				if (this.InvokeRequired)
 				{
 					GetControlEnabledStateCallback d = new GetControlEnabledStateCallback(getControlEnabledState);
-					this.Invoke(d, new object[] { ctrl });
-					return false;
+					return (bool)this.Invoke(d, new object[] { ctrl });
 				}
 				else
 				{
@@ -340,8 +337,7 @@ namespace SeriesEpisodeAutoRename
 				if (this.InvokeRequired)
 				{
 					GetProgressBarValueCallback d = new GetProgressBarValueCallback(getProgressBarValue);
-					this.Invoke(d, new object[] { pb });
-					return 0;
+					return (int)this.Invoke(d, new object[] { pb });
 				}
 				else
 				{
@@ -386,8 +382,7 @@ namespace SeriesEpisodeAutoRename
 				if (this.InvokeRequired)
 				{
 					GetProgressBarMaxCallback d = new GetProgressBarMaxCallback(getProgressBarMax);
-					this.Invoke(d, new object[] { pb });
-					return 0;
+					return (int)this.Invoke(d, new object[] { pb });
 				}
 				else
 				{
@@ -929,7 +924,6 @@ namespace SeriesEpisodeAutoRename
 								cannaPower.InstanceRef = this;
 								cannaPower.myLog = myLog;
 								cannaPower.doCannaPowerMHTFile(sFileName);
-								break;
 							}
 							else
 							{
@@ -1116,20 +1110,21 @@ namespace SeriesEpisodeAutoRename
 				}
 
 				myLog.Log(myLog.LogLevelLittle, "Fertig!" + Environment.NewLine);
-				textBox1.Clear();
+				setControlText(textBox1, "");
 
 				System.IO.Directory.SetCurrentDirectory(System.IO.Path.GetPathRoot(System.IO.Directory.GetCurrentDirectory()));
 
 				// Undo is offered only when this batch actually renamed at least one file.
 				if (bAtLeastRenamedOne)
 				{
-					buttonUndo.Enabled = true;
+					setControlEnabledState(buttonUndo, true);
 				}
 				else
 				{
-					buttonUndo.Enabled = false;
+					setControlEnabledState(buttonUndo, false);
 				}
 			}
+			catch (ThreadAbortException) { }
 			catch (Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.ToString());
@@ -1137,10 +1132,10 @@ namespace SeriesEpisodeAutoRename
 		}
 
 		/// <summary>
-		/// Loads the general key list from SearchKeys.csv next to the executable. Each non-empty
-		/// line is "search;replace", and all double quotes are removed. Any text after a second ';'
-		/// is ignored. If the file is missing, the built-in defaults are written out and used, so
-		/// the file exists after the first run.
+		/// Loads the general key list from SearchKeys.csv next to the executable. Each line with a
+		/// ';' is "search;replace", and all double quotes are removed; other lines are skipped. Any
+		/// text after a second ';' is ignored. If the file is missing, the built-in defaults are
+		/// written out and used, so the file exists after the first run.
 		/// </summary>
 		public void InitSearchKeys()
 		{
@@ -1157,7 +1152,7 @@ namespace SeriesEpisodeAutoRename
 					while (!sr.EndOfStream)
 					{
 						string sLine = sr.ReadLine();
-						if (sLine != "")
+						if (sLine.Contains(";"))
 						{
 							string[] sSearchAndReplace = sLine.Split(';');
 							lSearchFor.Add(sSearchAndReplace[0].Replace("\"", ""));
@@ -1211,7 +1206,7 @@ namespace SeriesEpisodeAutoRename
 					while (!sr.EndOfStream)
 					{
 						string sLine = sr.ReadLine();
-						if (sLine != "")
+						if (sLine.Contains(";"))
 						{
 							string[] sSearchAndReplace = sLine.Split(';');
 							lSearchFor.Add(sSearchAndReplace[0].Replace("\"", ""));
@@ -1262,7 +1257,7 @@ namespace SeriesEpisodeAutoRename
 					while (!sr.EndOfStream)
 					{
 						string sLine = sr.ReadLine();
-						if (sLine != "")
+						if (sLine.Contains(";"))
 						{
 							string[] sSearchAndReplace = sLine.Split(';');
 							lSearchFor.Add(sSearchAndReplace[0].Replace("\"", ""));
@@ -1579,7 +1574,7 @@ namespace SeriesEpisodeAutoRename
 
 		/// <summary>
 		/// Dropped files are renamed on a separate worker thread after the form is shown and
-		/// activated. An empty first path is ignored.
+		/// activated. An empty first path is ignored, and so is a drop while a rename still runs.
 		/// </summary>
 		private void Form1_DragDrop(object sender, DragEventArgs e)
 		{
@@ -1588,7 +1583,7 @@ namespace SeriesEpisodeAutoRename
 				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 				try
 				{
-					if (files[0] != "")
+					if (files[0] != "" && (threadAutoRenameFiles == null || threadAutoRenameFiles.IsAlive == false))
 					{
 						//Start Form1 as Application not minimized
 						base.Show();

@@ -88,14 +88,22 @@ namespace SeriesEpisodeAutoRename.Tests
         }
 
         [Fact]
-        public void FilesDroppedOnTheWindowAreRenamed()
+        public void FilesDroppedOnTheWindowAreRenamedAndUndoIsOffered()
         {
             string file = Ui.Touch(dir, "Show.Name.S01E01.mkv");
             DataObject data = new DataObject(DataFormats.FileDrop, new[] { file });
             DragEventArgs drop = new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
-            typeof(Form).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { drop });
-
-            Ui.PumpUntil(() => Ui.Output(form).Contains("Fertig!"));
+            // a control touched from the rename worker's thread throws, as under .NET's debugger
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                typeof(Form).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { drop });
+                Ui.PumpUntil(() => Ui.Find<Button>(form, "buttonUndo").Enabled, 10);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
             Assert.Equal(new[] { "Show Name - S01E01 - Pilot.mkv" }, Ui.Names(dir));
         }
     }
