@@ -55,6 +55,11 @@ namespace SeriesEpisodeAutoRename
 
                 // Titles aus mht/htm-Datei holen
                 string[] sTitles = parseCannaPowerMHT(sMHTFile);
+                // Without titles (the parser has shown its error) nothing is renamed or moved.
+                if (sTitles == null)
+                {
+                    return;
+                }
 
                 string sFileDirMainNew = "";
                 string sDirParent = "";
@@ -147,8 +152,8 @@ namespace SeriesEpisodeAutoRename
 
                         if (sDir != sNewDir)
                         {
-                            // An existing target folder is left as it is; the files below are
-                            // still gathered into it.
+                            // An existing target folder is left as it is; the chosen folder then
+                            // keeps its name and its files are gathered and renamed in it.
                             if (!Directory.Exists(sNewDir))
                             {
                                 Directory.Move(sDir, sNewDir + "\\");
@@ -157,6 +162,7 @@ namespace SeriesEpisodeAutoRename
                             else
                             {
                                 myLog.Log(myLog.LogLevelAll, "Verzeichnis <" + sNewDir + "\\_Infos> bereits vorhanden");
+                                sNewDir = sDir;
                             }
                         }
                         myLog.Log(myLog.LogLevelAll, "Verzeichnis sMHTFile NEW '" + sMHTFile + "'...");
@@ -436,8 +442,8 @@ namespace SeriesEpisodeAutoRename
         }
 
         /// <summary>
-        /// Makes a title usable as a file name by turning "*", "/" and "\" into "_", e.g. "001 -
-        /// AC/DC" becomes "001 - AC_DC". Other characters are kept.
+        /// Makes a title usable as a file name by turning "*", "/", "\", "?", ":", """, "<", ">"
+        /// and "|" into "_", e.g. "001 - AC/DC" becomes "001 - AC_DC". Other characters are kept.
         /// </summary>
         public string GetNewFileName(string sTitle)
         {
@@ -451,6 +457,18 @@ namespace SeriesEpisodeAutoRename
                 keyList.Add("/");
                 valList.Add("_");
                 keyList.Add("\\");
+                valList.Add("_");
+                keyList.Add("?");
+                valList.Add("_");
+                keyList.Add(":");
+                valList.Add("_");
+                keyList.Add("\"");
+                valList.Add("_");
+                keyList.Add("<");
+                valList.Add("_");
+                keyList.Add(">");
+                valList.Add("_");
+                keyList.Add("|");
                 valList.Add("_");
                 int i = 0;
                 foreach (string sKey in keyList)

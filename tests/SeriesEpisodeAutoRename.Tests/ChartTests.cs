@@ -83,7 +83,8 @@ namespace SeriesEpisodeAutoRename.Tests
             string page = new WebClient().DownloadString("http://localhost/charts/14.12.2026.htm");
             string chartDir = Path.Combine(dir, "Charts 14.12.2026");
             string mht = Ui.Touch(chartDir, "Single-Charts Neueinsteiger vom 14.12.2026.mht");
-            File.WriteAllText(mht, page);
+            // a title with a character that Windows bars from file names
+            File.WriteAllText(mht, page.Replace("First Song", "First Song?"));
             Ui.Touch(chartDir, Path.Combine("cd1", "Artist_One_-_First_Song.mp3"));
             Ui.Touch(chartDir, Path.Combine("cd1", "release.nfo"));
             Ui.Touch(chartDir, Path.Combine("cd2", "Simon_and_Garfunkel_-_The_Boxer.mp3"));
@@ -94,7 +95,7 @@ namespace SeriesEpisodeAutoRename.Tests
             Assert.False(Directory.Exists(chartDir));
             string renamed = Path.Combine(dir, "German TOP100 Single Charts 2026-12-14 - Neueinsteiger");
             Assert.Equal(new[] {
-                "001 - Artist One - First Song.mp3",
+                "001 - Artist One - First Song_.mp3",
                 "007 - Simon & Garfunkel - The Boxer.mp3",
                 Path.Combine("_Infos", "Single-Charts Neueinsteiger vom 14.12.2026.mht"),
                 Path.Combine("_Infos", "release.nfo"),
