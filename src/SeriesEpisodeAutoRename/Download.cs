@@ -82,6 +82,7 @@ namespace SeriesEpisodeAutoRename
             // Declared outside the try so the catch can delete the partial file; if the failure
             // comes before the path is read, it stays empty and nothing exists to delete.
             string strLocalFile = ""; // lokale Datei
+            this.strLocal = null; // kein Stream eines früheren Downloads
 
             try
             {
@@ -201,12 +202,13 @@ namespace SeriesEpisodeAutoRename
             catch (Exception ex)
             {
                 // Streams may be null if the failure came before they were opened, hence the
-                // checks; the local stream must be closed before the delete.
+                // checks; the local stream must be closed before the delete, and a file that was
+                // never opened here is not touched.
                 m_InstanceRef.Form1ProgressBarVisibleState = false;
                 if (this.strLocal != null)
                     this.strLocal.Close();
                 // File wieder löschen
-                if (System.IO.File.Exists(strLocalFile) == true)
+                if (this.strLocal != null && System.IO.File.Exists(strLocalFile) == true)
                     System.IO.File.Delete(strLocalFile);
                 myLog.Log(myLog.LogLevelAll, Environment.NewLine + "downloadFile Exception " + ex.Message.ToString());
                 myLog.Log(myLog.LogLevelLittle, "Fehler beim Download der Datei - " + ex.Message.ToString() + "..." + Environment.NewLine);

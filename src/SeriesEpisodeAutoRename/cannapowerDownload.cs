@@ -117,9 +117,9 @@ namespace SeriesEpisodeAutoRename
 
                 myLog.Log(myLog.LogLevelAll, "3 x " + Environment.NewLine);
 
-                // parseCannaPowerURLs returns null when stopped or on error, so the stop check has
-                // to come before sURLs is used.
-                if (InstanceRef.StopAction == true)
+                // parseCannaPowerURLs returns null when stopped or on error (its error box is shown
+                // already), so both checks have to come before sURLs is used.
+                if (InstanceRef.StopAction == true || sURLs == null)
                 {
                   return;
                 }
@@ -194,12 +194,12 @@ namespace SeriesEpisodeAutoRename
                     bDoRename = false;
                 }
 
-                // The rename offer is shown whenever any URLs were found, and it needs the saved
-                // page path to be set.
+                // The rename offer is shown when any URLs were found, unless the user declined to
+                // go on after download errors, and it needs the saved page path to be set.
                 if (sURLs.Count() > 0)
                 {
                   myLog.Log(myLog.LogLevelAll, Environment.NewLine + "bDoRename " + bDoRename.ToString());
-                  DialogResult dResult = MessageBox.Show("Fortsetzen mit umbennen der Dateien?", "Hinweis", MessageBoxButtons.YesNo);
+                  DialogResult dResult = bDoRename ? MessageBox.Show("Fortsetzen mit umbennen der Dateien?", "Hinweis", MessageBoxButtons.YesNo) : DialogResult.No;
 
                   if (dResult == DialogResult.Yes)
                   {
@@ -576,6 +576,7 @@ namespace SeriesEpisodeAutoRename
 
               if (bDone == false)
               {
+                m_bErrorDownloading = true;
                 // A failed download leaves no partial file behind. Otherwise the existence check
                 // above would skip it on the next run.
                 if (File.Exists(sTargetFilename) == true)
@@ -894,6 +895,8 @@ namespace SeriesEpisodeAutoRename
         public bool doDownloadOneFile(Object vParams)
         {
             string sRetDownFile = "";
+            Stream webStream = null;
+            Stream fileStream = null;
 
             try
             {
@@ -907,8 +910,6 @@ namespace SeriesEpisodeAutoRename
 
                 myLog.Log(myLog.LogLevelLittle, "Download der Datei <" + sRetDownFile + "> wird gestartet..." + Environment.NewLine);
 
-                Stream webStream;
-                Stream fileStream;
                 HttpWebRequest request;
                 HttpWebResponse response;
 
@@ -954,6 +955,7 @@ namespace SeriesEpisodeAutoRename
                     {
                       request.Timeout = 1;
                       MessageBox.Show("StopAction = TRUE");
+                      fileStream.Close();
                       if (File.Exists(sRetDownFile))
                       {
                         File.Delete(sRetDownFile);
@@ -1031,6 +1033,11 @@ namespace SeriesEpisodeAutoRename
             {
                 InstanceRef.Form1ProgressBarVisibleState = false;
 
+                // The streams are closed first, since an open file can't be deleted.
+                if (webStream != null)
+                    webStream.Close();
+                if (fileStream != null)
+                    fileStream.Close();
                 if (File.Exists(sRetDownFile))
                 {
                     File.Delete(sRetDownFile);
