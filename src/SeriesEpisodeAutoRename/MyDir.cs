@@ -177,12 +177,12 @@ namespace SeriesEpisodeAutoRename
             }
             catch (PathTooLongException)
             {
-                myErrorMessages = "Verzeichnisname zu lang (" + sDebug + ")" + Environment.NewLine;
+                myErrorMessages = "Verzeichnisname zu lang (" + sDir + ")" + Environment.NewLine;
             }
 
             catch (Exception ex)
             {
-                myErrorMessages = ex.Message.ToString() + Environment.NewLine + "Verzeichnis: " + sDebug;
+                myErrorMessages = ex.Message.ToString() + Environment.NewLine + "Verzeichnis: " + sDir;
             }
         }
     }

@@ -250,7 +250,7 @@ namespace SeriesEpisodeAutoRename
                             sSeasonAndEpisodePost = sSeasonAndEpisodePost.Substring(sEpisodeNameTemp.Length, sSeasonAndEpisodePost.Length - sEpisodeNameTemp.Length);
                         }
 
-                        if (iCounter == 1)
+                        if (sEpisodeName == "")
                         {
                             sEpisodeName = sEpisodeNameTemp;
                         }
