@@ -143,8 +143,6 @@ namespace SeriesEpisodeAutoRename
 
         public void GetFilesFromDir(ref ArrayList aFiles, string sDir, string sExt, bool bDoSubDirs)
         {
-            string sDebug = "";
-
             try
             {
                 foreach (string f in Directory.GetFiles(sDir, sExt))
@@ -165,8 +163,6 @@ namespace SeriesEpisodeAutoRename
                 {
                     foreach (string d in Directory.GetDirectories(sDir))
                     {
-                        sDebug = d.ToString();
-
                         // A stop request ends the recursion early, leaving a partial file list.
                         if (InstanceRef.StopAction) { return; }
 
