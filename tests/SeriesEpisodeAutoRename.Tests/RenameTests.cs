@@ -82,7 +82,8 @@ namespace SeriesEpisodeAutoRename.Tests
             form.Close();
 
             Form1 started = new Form1(new[] { dir });
-            Ui.PumpUntil(() => Ui.Output(started).Contains("Fertig!"));
+            Ui.PumpUntil(() => Ui.RenameWorkerEnded(started));
+            Assert.Contains("Fertig!", Ui.Output(started));
             Assert.Equal(new[] { "Show Name - S01E01 - Pilot.mkv", Path.Combine("sub", "Show Name - S02E10 - A Later Episode [HDTV].avi") }, Ui.Names(dir));
             started.Close();
         }
@@ -98,12 +99,13 @@ namespace SeriesEpisodeAutoRename.Tests
             try
             {
                 typeof(Form).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { drop });
-                Ui.PumpUntil(() => Ui.Find<Button>(form, "buttonUndo").Enabled, 10);
+                Ui.PumpUntil(() => Ui.RenameWorkerEnded(form), 10);
             }
             finally
             {
                 Control.CheckForIllegalCrossThreadCalls = false;
             }
+            Assert.True(Ui.Find<Button>(form, "buttonUndo").Enabled);
             Assert.Equal(new[] { "Show Name - S01E01 - Pilot.mkv" }, Ui.Names(dir));
         }
     }

@@ -47,6 +47,16 @@ namespace SeriesEpisodeAutoRename.Tests
             return (ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>
+        /// True once the rename worker has ended; closing the form before that asks whether to
+        /// cancel it.
+        /// </summary>
+        public static bool RenameWorkerEnded(Form1 form)
+        {
+            FieldInfo worker = typeof(Form1).GetField("threadAutoRenameFiles", BindingFlags.Instance | BindingFlags.NonPublic);
+            return !((System.Threading.Thread)worker.GetValue(form)).IsAlive;
+        }
+
         public static string Output(Form1 form)
         {
             return Find<TextBox>(form, "textBoxOutput").Text;
