@@ -28,9 +28,9 @@ namespace SeriesEpisodeAutoRename
 
 		private bool m_bStopAction = false;
 
-		private bool m_sUpdateSearchForAndReplaceWith = false;
-		private bool m_sUpdateWebSearchForAndReplaceWith = false;
-		private bool m_sUpdateSeriesNameSearchForAndReplaceWith = false;
+		private bool m_bUpdateSearchForAndReplaceWith = false;
+		private bool m_bUpdateWebSearchForAndReplaceWith = false;
+		private bool m_bUpdateSeriesNameSearchForAndReplaceWith = false;
 
 		private TextBox m_ctrlOutput = null;
 		private ArrayList alFileNamesOld = new ArrayList();
@@ -603,17 +603,17 @@ namespace SeriesEpisodeAutoRename
 			}
 		}
 
-		public bool sUpdateSearchForAndReplaceWith
+		public bool bUpdateSearchForAndReplaceWith
 		{
 			get
 			{
-				return m_sUpdateSearchForAndReplaceWith;
+				return m_bUpdateSearchForAndReplaceWith;
 			}
 			// Any assignment, true or false, saves the current arrays to disk and then reloads
 			// them from the file. Both arrays must therefore be set before this flag.
 			set
 			{
-				m_sUpdateSearchForAndReplaceWith = value;
+				m_bUpdateSearchForAndReplaceWith = value;
 				SaveSearchKeys();
 				InitSearchKeys();
 			}
@@ -643,16 +643,16 @@ namespace SeriesEpisodeAutoRename
 			}
 		}
 
-		public bool sUpdateWebSearchForAndReplaceWith
+		public bool bUpdateWebSearchForAndReplaceWith
 		{
 			get
 			{
-				return m_sUpdateWebSearchForAndReplaceWith;
+				return m_bUpdateWebSearchForAndReplaceWith;
 			}
 			// Any assignment saves the web lists and reloads them from SearchKeysWeb.csv.
 			set
 			{
-				m_sUpdateWebSearchForAndReplaceWith = value;
+				m_bUpdateWebSearchForAndReplaceWith = value;
 				SaveSearchKeysWeb();
 				InitSearchKeysWeb();
 			}
@@ -682,17 +682,17 @@ namespace SeriesEpisodeAutoRename
 			}
 		}
 
-		public bool sUpdateSeriesNameSearchForAndReplaceWith
+		public bool bUpdateSeriesNameSearchForAndReplaceWith
 		{
 			get
 			{
-				return m_sUpdateSeriesNameSearchForAndReplaceWith;
+				return m_bUpdateSeriesNameSearchForAndReplaceWith;
 			}
 			// Any assignment saves the series-name lists and reloads them from
 			// SearchKeysSeriesName.csv.
 			set
 			{
-				m_sUpdateSeriesNameSearchForAndReplaceWith = value;
+				m_bUpdateSeriesNameSearchForAndReplaceWith = value;
 				SaveSearchKeysSeriesName();
 				InitSearchKeysSeriesName();
 			}
@@ -1870,14 +1870,14 @@ namespace SeriesEpisodeAutoRename
 			// is one week ahead.
 			DateStart = GetNextDateForDay(DateStart, DayOfWeek.Monday);
 
-			FormDialogInput aDialogSeasonAndEpisode = new FormDialogInput();
-			aDialogSeasonAndEpisode.dDate = DateStart;
+			FormDialogInput aDialogChartDate = new FormDialogInput();
+			aDialogChartDate.dDate = DateStart;
 
-			DialogResult dlgResult = aDialogSeasonAndEpisode.ShowDialog(this);
+			DialogResult dlgResult = aDialogChartDate.ShowDialog(this);
 
 			if (dlgResult == DialogResult.OK)
 			{
-				DateTime date = aDialogSeasonAndEpisode.dDate;
+				DateTime date = aDialogChartDate.dDate;
 
 				// A chosen date that is not a Monday is moved forward to the following Monday.
 				if (date.DayOfWeek != DayOfWeek.Monday)

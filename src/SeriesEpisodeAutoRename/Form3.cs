@@ -24,7 +24,7 @@ namespace SeriesEpisodeAutoRename
 		{
 			InstanceRef.sWebSearchFor = sSearchFor;
 			InstanceRef.sWebReplaceWith = sReplaceWith;
-			InstanceRef.sUpdateWebSearchForAndReplaceWith = true;
+			InstanceRef.bUpdateWebSearchForAndReplaceWith = true;
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace SeriesEpisodeAutoRename
 		{
 			InstanceRef.sSeriesNameSearchFor = sSearchFor;
 			InstanceRef.sSeriesNameReplaceWith = sReplaceWith;
-			InstanceRef.sUpdateSeriesNameSearchForAndReplaceWith = true;
+			InstanceRef.bUpdateSeriesNameSearchForAndReplaceWith = true;
 		}
 	}
 }

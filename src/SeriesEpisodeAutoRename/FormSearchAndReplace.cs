@@ -54,7 +54,7 @@ namespace SeriesEpisodeAutoRename
 		{
 			InstanceRef.sSearchFor = sSearchFor;
 			InstanceRef.sReplaceWith = sReplaceWith;
-			InstanceRef.sUpdateSearchForAndReplaceWith = true;
+			InstanceRef.bUpdateSearchForAndReplaceWith = true;
 		}
 
 		private void FormSearchAndReplace_Load(object sender, EventArgs e)
