@@ -99,7 +99,7 @@ namespace SeriesEpisodeAutoRename
                 myLog.Log(myLog.LogLevelLittle, "Download der Datei <" + strLocalFile + "> gestartet..." + Environment.NewLine);
 
                 // die lokale Datei im Anhang, denn von da aus weiterdownloaden
-                Int32 lStartPos = Convert.ToInt32(0);
+                Int32 lStartPos = 0;
 
                 // WebRequest initiieren und den Stream anlegen
                 this.webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(strFile);
@@ -136,7 +136,7 @@ namespace SeriesEpisodeAutoRename
                 byte[] ByteReadBuffer = new byte[2048];
 
                 // die Größe addieren das nun an der Aktuellen Position angefangen wird
-                Int64 ByteBytesTotal = totalSize + (Int64)lStartPos;
+                Int64 ByteBytesTotal = totalSize + lStartPos;
                 int iPercentOld = 0;
 
                 // die ProgressBar vorbereiten

@@ -188,7 +188,6 @@ namespace SeriesEpisodeAutoRename
 			}
 			catch (Exception ex)
 			{
-				ex.Message.ToString();
 				System.Windows.Forms.MessageBox.Show(ex.ToString());
 			}
 			return "";
@@ -470,7 +469,6 @@ namespace SeriesEpisodeAutoRename
 			}
 			catch (Exception ex)
 			{
-				ex.Message.ToString();
 				System.Windows.Forms.MessageBox.Show(ex.ToString());
 			}
 			return lbl_ProgressCount;
@@ -562,7 +560,7 @@ namespace SeriesEpisodeAutoRename
 				// Der letzten Zeile einen leeren String zuweisen
 				lines[lines.Length - 1] = "";
 				// Zeilen komplett an das Textfeld übergeben
-				textBoxOutput.Lines = lines.ToArray();
+				textBoxOutput.Lines = lines;
 				textBoxOutput.AppendText(value);
 			}
 		}
@@ -740,7 +738,7 @@ namespace SeriesEpisodeAutoRename
 
 				myLog.InstanceRef = this;
 
-				myLog.CurrentLogLevel = Convert.ToInt32(Settings.LogLevel);
+				myLog.CurrentLogLevel = Settings.LogLevel;
 
 				InitSearchKeys();
 				InitSearchKeysWeb();
@@ -766,7 +764,7 @@ namespace SeriesEpisodeAutoRename
 
 				myLog.InstanceRef = this;
 
-				myLog.CurrentLogLevel = Convert.ToInt32(Settings.LogLevel);
+				myLog.CurrentLogLevel = Settings.LogLevel;
 
 				InitSearchKeys();
 				InitSearchKeysWeb();
@@ -1672,7 +1670,6 @@ namespace SeriesEpisodeAutoRename
 			alFileNamesNew.Reverse();
 			foreach (Object obj in alFileNamesOld)
 			{
-				string sFileNameOld = (string)obj;
 				string sName = alFileNamesOld[i].ToString();
 				string sName2 = alFileNamesNew[i].ToString();
 
@@ -1804,11 +1801,10 @@ namespace SeriesEpisodeAutoRename
 			{
 				string sAll = (string)TheArgs;
 
-				string sAllCheck = sAll;
 				string[] astr;
 
 				char[] delimiter = new char[] { '#' }; 
-				astr = sAllCheck.Split(delimiter);
+				astr = sAll.Split(delimiter);
 				string sDateString = astr[0];
 				string sURL = sAll.Substring(astr[0].Length + 1);
 
@@ -1863,7 +1859,6 @@ namespace SeriesEpisodeAutoRename
 			}
 
 			DateTime DateStart;
-			DateStart = new DateTime();
 			DateStart = DateTime.Today;
 
 			// The dialog is pre-filled with the next Monday after today. If today is Monday, that
@@ -1918,24 +1913,16 @@ namespace SeriesEpisodeAutoRename
 
 				myLog.Log(myLog.LogLevelAll, "2 strURLTemp " + sURL + Environment.NewLine);
 
-				string sTargetURL = sURL;
-
 				Show();
 				Activate();
 				Focus();
 
-				object[] myWork;
-
-				myWork = new object[2];
-				myWork[0] = sTargetURL;
-				myWork[1] = DateStart;
-
 				// The worker receives a single string, "shortdate#url". The date must come first
 				// because the URL is taken as everything after the first '#' and may itself
 				// contain '#'.
-				string sAll = date.ToShortDateString().ToString() + "#" + sTargetURL;
+				string sAll = date.ToShortDateString().ToString() + "#" + sURL;
 
-				myLog.Log(myLog.LogLevelAll, "dDate.ToShortDateString().ToString() + strURL " + date.ToShortDateString().ToString() + "#" + sTargetURL + Environment.NewLine);
+				myLog.Log(myLog.LogLevelAll, "dDate.ToShortDateString().ToString() + strURL " + date.ToShortDateString().ToString() + "#" + sURL + Environment.NewLine);
 
 				try
 				{

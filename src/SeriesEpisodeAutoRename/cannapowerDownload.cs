@@ -164,7 +164,7 @@ namespace SeriesEpisodeAutoRename
                           // The percentage is 100 divided by the share of URLs still to do. For
                           // example, 8 URLs with 2 processed gives 100 / (8 / 2) = 25. The cast to
                           // int drops any fraction.
-                          double dPercent = (double)(100 / (((double)lURLCount) / lCount));
+                          double dPercent = 100 / (((double)lURLCount) / lCount);
                           InstanceRef.setTBProgressBarValue(InstanceRef.FormTaskbarManager, (int)dPercent);
                         }
                     }
@@ -363,7 +363,6 @@ namespace SeriesEpisodeAutoRename
             int iCounter = 0;
             foreach (String item in aList)
             {
-              String sURL = (String)item;
               string sUrl = aList[iCounter].ToString();
 
               sList[iCounter] = sUrl;
@@ -647,7 +646,7 @@ namespace SeriesEpisodeAutoRename
         private void wcCompleted(object sender,
                                  AsyncCompletedEventArgs e)
         {
-            myLog.Log(myLog.LogLevelLittle, "Status: " + (string)e.UserState.ToString() + Environment.NewLine);
+            myLog.Log(myLog.LogLevelLittle, "Status: " + e.UserState.ToString() + Environment.NewLine);
         }
 
         private void wc_DownloadDataCompleted(object sender,
@@ -707,7 +706,6 @@ namespace SeriesEpisodeAutoRename
                 int iCounter = 0;
                 foreach (String item in sURLs)
                 {
-                    String sURL = (String)item;
                     string sUrl = sURLs[iCounter].ToString();
 
                     sList[iCounter] = sUrl;
@@ -913,7 +911,7 @@ namespace SeriesEpisodeAutoRename
                 HttpWebRequest request;
                 HttpWebResponse response;
 
-                int range = System.Convert.ToInt32( start );
+                int range = start;
                 request = (HttpWebRequest)WebRequest.Create(sFileURL);
                 request.Proxy = null;
                 // The timeout is 120000 ms, which is two minutes for the response to begin.
